@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class PlayerController : MonoBehaviour
+{
+    public CharacterController controller;
+    public bool groundedPlayer;
+    public float playerSpeed = 2.0f;
+    public float jumpHeight = 1.0f;
+    public float gravityValue = -9.81f;
+    public float MouseY, MouseX;
+    public float MouseSensitivity;
+    public GameObject MouseSenObject;
+    public float xRotation = 0f;
+    public GameObject PauseMenuObject;
+    public GameObject Key;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    void PlayerMovement()
+    {
+        // Scaled by deltaTime, so speed is playerSpeed units per second. Translate works in local
+        // space, so forward follows facing.
+        Vector3 move = new Vector3(Input.GetAxis("Horizontal") * Time.deltaTime * playerSpeed, 0, Input.GetAxis("Vertical") * Time.deltaTime * playerSpeed);
+
+        transform.Translate(move);
+    }
+
+    void MouseLook()
+    {
+        // Zero sensitivity would freeze the view, so it falls back to 100.
+        if(MouseSensitivity == 000)
+        {
+            MouseSensitivity = 100;
+        }
+
+        MouseY = Input.GetAxis("Mouse Y") * MouseSensitivity * Time.deltaTime;
+        MouseX = Input.GetAxis("Mouse X") * MouseSensitivity * Time.deltaTime;
+
+        Debug.Log("Mouse " + MouseSensitivity);
+
+        // While paused, the pitch step is reset to 0 instead of accumulating.
+        if (!PauseMenuObject.GetComponent<PauseMenu>().GamePaused)
+        {
+            xRotation = xRotation - MouseY;
+        }
+        else
+        {
+            xRotation = 0;
+        }
+
+        // Clamped to ±60. Rotate applies it as an increment on top of the current rotation each
+        // frame.
+        xRotation = Mathf.Clamp(xRotation, -60f, 60f);
+
+        transform.Rotate(xRotation, MouseX, 0);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Pulled from the options menu every frame, so slider changes apply at once.
+        MouseSensitivity = MouseSenObject.GetComponent<OptionsMenu>().MouseSen;
+        PlayerMovement();
+        MouseLook();
+    }
+
+
+}
