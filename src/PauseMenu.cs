@@ -37,6 +37,7 @@ public class PauseMenu : MonoBehaviour
         PauseMenuUI.SetActive(false);
         Time.timeScale = 1f;
         GameIsPause = false;
+        GamePaused = false;
         Cursor.visible = false;
         Cursor.lockState = CursorLockMode.None;
       }
@@ -58,6 +59,9 @@ public class PauseMenu : MonoBehaviour
 
       public void GotoMainMenu()
       {
+        // Time runs again and the pause is cleared, so the next level does not start frozen.
+        Time.timeScale = 1f;
+        GameIsPause = false;
         // Assumes the main menu is the scene just before this one.
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
       }
