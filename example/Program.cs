@@ -4,6 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using static Scenes;
 
 // The start: opens the loading screen and plays one session through the game's scripts, giving
 // input as a player gives it, and prints what the scripts did. Buttons call the public method
@@ -119,18 +120,5 @@ GameObject.Find("EndGame").GetComponent<EndGame>().QuitGame();
 Console.WriteLine($"Quit: {Application.hasQuit}");
 
 static void Opened() => Console.WriteLine($"Scene opened: {SceneManager.GetActiveScene().name}");
-
-static void Press(KeyCode key)
-{
-    Input.Press(key);
-    Engine.Frame();
-}
-
-static void Hold(string axis, float value, float seconds)
-{
-    Input.axes[axis] = value;
-    Engine.Run(seconds);
-    Input.axes[axis] = 0;
-}
 
 float Distance() => Vector3.Distance(wasp.transform.position, player.transform.position);

@@ -18,6 +18,20 @@ public static class Scenes
         SceneManager.buildList.Add(("PlayerDead", () => Add<PlayerDead>("PlayerDead")));
     }
 
+    // The player presses a key for one frame, or holds an axis for a while.
+    public static void Press(KeyCode key)
+    {
+        Input.Press(key);
+        Engine.Frame();
+    }
+
+    public static void Hold(string axis, float value, float seconds)
+    {
+        Input.axes[axis] = value;
+        Engine.Run(seconds);
+        Input.axes[axis] = 0;
+    }
+
     static GameObject Place(string name, float x = 0, float z = 0, bool prefab = false)
     {
         var go = new GameObject(name, prefab);
