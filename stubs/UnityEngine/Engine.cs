@@ -124,7 +124,7 @@ namespace UnityEngine
             SceneManager.buildList.Clear();
         }
 
-        static IEnumerable<GameObject> Active() => objects.Where(go => go.activeSelf && !go.destroyed).ToArray();
+        static IEnumerable<GameObject> Active() => objects.Where(go => go.activeSelf).ToArray();
 
         // Checked when each script's turn comes, so one deactivated earlier in the frame is skipped.
         static IEnumerable<MonoBehaviour> Scripts()

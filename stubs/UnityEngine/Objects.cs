@@ -47,7 +47,7 @@ namespace UnityEngine
             }
         }
 
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(go => go.name == name && go.activeSelf && !go.destroyed);
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(go => go.name == name && go.activeSelf);
 
         public void SetActive(bool value) => activeSelf = value;
 
