@@ -71,7 +71,7 @@ while (Distance() >= 3)
     Engine.Frame();
 }
 Engine.Run(0.2f);
-Console.WriteLine($"Wasp: within 3 units, fireballs thrown; player health {health.playerHealth}, vignette {vignette.intensity.value:F2}");
+Console.WriteLine($"Wasp: within 3 units, a fireball thrown; player health {health.playerHealth}, vignette {vignette.intensity.value:F2}");
 
 var waspHealth = wasp.GetComponent<WaspHealth>();
 for (int shot = 1; shot <= 5; shot++)

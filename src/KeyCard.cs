@@ -19,7 +19,8 @@ public class KeyCard : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the player's touch collects the card. Any other collider entering hides the key HUD.
+    /// Only the player's touch collects the card. Any other collider entering before that hides the
+    /// key HUD.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -32,7 +33,7 @@ public class KeyCard : MonoBehaviour
             this.KeyHolder.GetComponent<KeyHolder>().PlayerPicked = true;
             StartCoroutine(DestroyKey());
         }
-        else
+        else if (!this.KeyHolder.GetComponent<KeyHolder>().PlayerPicked)
         {
             KeyHud.SetActive(false);
         }

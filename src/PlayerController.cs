@@ -42,7 +42,7 @@ public class PlayerController : MonoBehaviour
 
         Debug.Log("Mouse " + MouseSensitivity);
 
-        // While paused, the pitch step is reset to 0 instead of accumulating.
+        // While paused, the pitch is reset to 0, level.
         if (!PauseMenuObject.GetComponent<PauseMenu>().GamePaused)
         {
             xRotation = xRotation - MouseY;
@@ -52,11 +52,11 @@ public class PlayerController : MonoBehaviour
             xRotation = 0;
         }
 
-        // Clamped to ±60. Rotate applies it as an increment on top of the current rotation each
-        // frame.
+        // Clamped to ±60 and set as the pitch itself; only the turn is added to the current
+        // rotation.
         xRotation = Mathf.Clamp(xRotation, -60f, 60f);
 
-        transform.Rotate(xRotation, MouseX, 0);
+        transform.localRotation = Quaternion.Euler(xRotation, transform.localEulerAngles.y + MouseX, 0);
     }
 
     // Update is called once per frame

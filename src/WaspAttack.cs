@@ -31,19 +31,21 @@ public class WaspAttack : MonoBehaviour
     }
 
     /// <summary>
-    /// Launches one fireball along the mouth's forward. The 3 s wait only ends this coroutine and
-    /// does not delay later throws.
+    /// Launches one fireball along the mouth's forward, then holds further throws for 3 s.
     /// </summary>
     IEnumerator CallThrowFire()
     {
+        canAttack = false;
         GameObject fireBall = Instantiate(FireBall, Mouth.transform.position, FireBall.transform.rotation);
         fireBall.GetComponent<Rigidbody>().AddForce(Mouth.transform.forward * FireBallForce);
         yield return new WaitForSeconds(3);
+        // A wasp that died during the wait throws no more.
+        canAttack = !GetComponent<WaspHealth>().WaspDead;
     }
 
     /// <summary>
-    /// Runs every frame the player is in range, so each call launches a fireball. The scene needs
-    /// an object named Canvas with a PauseMenu.
+    /// Runs every frame the player is in range; a fireball is launched once every 3 s. The scene
+    /// needs an object named Canvas with a PauseMenu.
     /// </summary>
     public void ThrowFire()
     {

@@ -82,6 +82,10 @@ public class JobTests
         Assert.True(Player.transform.forward.x > 0.3f);
         Hold("Mouse Y", 1, 0.1f);
         Assert.NotEqual(0, controller.xRotation);
+        float pitch = Player.transform.forward.y;
+        Assert.True(pitch > 0.1f);
+        Engine.Run(0.2f);
+        Assert.Equal(pitch, Player.transform.forward.y, 3);
         Press(KeyCode.Escape);
         Assert.Equal(0, controller.xRotation);
     }
@@ -157,7 +161,8 @@ public class JobTests
         Assert.True(Vector3.Distance(wasp.transform.position, Player.transform.position) < start - 2);
         Assert.Equal(100, health.playerHealth);
         Engine.Run(3);
-        Assert.True(health.playerHealth < 100);
+        // One fireball, then none for 3 s.
+        Assert.Equal(95, health.playerHealth);
         Assert.True(wasp.GetComponent<WaspAttack>().AttackAudio.isPlaying);
         MovePlayer(0, -30);
         Engine.Run(0.32f);
@@ -170,6 +175,8 @@ public class JobTests
         Open(2);
         var wasp = Find<SpawnWasp>("SpawnWasp").Enemy;
         var waspHealth = wasp.GetComponent<WaspHealth>();
+        // In its range, so it has thrown and waits out its 3 s when it dies.
+        MovePlayer(0, 14);
         Engine.Run(15.1f);
         Input.Click(0);
         Engine.Run(1);
@@ -188,8 +195,11 @@ public class JobTests
         Assert.False(wasp.GetComponent<WaspAttack>().canAttack);
         Assert.True(wasp.GetComponent<NavMeshAgent>().isStopped);
         var position = wasp.transform.position;
-        Engine.Run(1);
+        var health = Player.GetComponent<PlayerHealth>();
+        float playerHealth = health.playerHealth;
+        Engine.Run(3);
         Assert.Equal(position, wasp.transform.position);
+        Assert.Equal(playerHealth, health.playerHealth);
     }
 
     [Fact]

@@ -82,9 +82,22 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
+        // Objects have no parent here, so local and world rotation are one.
+        public Quaternion localRotation { get => rotation; set => rotation = value; }
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
+        // The angles that Quaternion.Euler takes, read back from the rotated axes, each in [0, 360).
+        public Vector3 localEulerAngles
+        {
+            get
+            {
+                Vector3 right = rotation * new Vector3(1, 0, 0), up = rotation * new Vector3(0, 1, 0);
+                return new Vector3(Degrees(System.Math.Asin(-forward.y)), Degrees(System.Math.Atan2(forward.x, forward.z)), Degrees(System.Math.Atan2(right.y, up.y)));
+            }
+        }
+
+        static float Degrees(double radians) => (float)((radians * Mathf.Rad2Deg + 360) % 360);
+
         public void Translate(Vector3 translation) => position += rotation * translation;
-        public void Rotate(float xAngle, float yAngle, float zAngle) => rotation *= Quaternion.Euler(xAngle, yAngle, zAngle);
 
         public void LookAt(Transform target)
         {
