@@ -48,7 +48,6 @@ public class WaspController : MonoBehaviour
     public void WaspDeath()
     {
         waspAnimator.SetTrigger("Die");
-        float normalizedTime = waspAnimator.GetCurrentAnimatorStateInfo(0).speed;
 
         if (waspAnimator.GetCurrentAnimatorStateInfo(0).IsName("Armature|Die_1"))
         {

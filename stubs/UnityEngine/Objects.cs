@@ -179,7 +179,6 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        public float speed;
         public bool IsName(string name) => false;
     }
 }
