@@ -32,7 +32,7 @@ public class PlayerController : MonoBehaviour
     void MouseLook()
     {
         // Zero sensitivity would freeze the view, so it falls back to 100.
-        if(MouseSensitivity == 000)
+        if(MouseSensitivity == 0)
         {
             MouseSensitivity = 100;
         }
