@@ -64,7 +64,7 @@ public class PlayerHealth : MonoBehaviour
             }
             else
             {
-                Intensity = 0.3f;
+                Intensity = MaxIntensity;
             }
 
             // The profile must hold a Vignette for this to find one. Only Smoothness is written to
@@ -140,7 +140,7 @@ public class PlayerHealth : MonoBehaviour
             vignetteValue.color.value = Color.black;
             if (PlayerDead == false)
             {
-                Smoothness = 1.0f;
+                Smoothness = MaxSmoothness;
                 Intensity = 1.0f;
                 vignetteValue.color.value = Color.black;
                 PlayerDead = true;
