@@ -45,8 +45,8 @@ public class VendingMachine : MonoBehaviour
     {
         isSpawned = true;
         yield return new WaitForSeconds(2);
-        GameObject OBJ = Instantiate(Drink, drinkPosition.position, Quaternion.identity);
-        OBJ.GetComponent<Rigidbody>().AddForce(transform.forward * 100);
+        GameObject drink = Instantiate(Drink, drinkPosition.position, Quaternion.identity);
+        drink.GetComponent<Rigidbody>().AddForce(transform.forward * 100);
         yield return new WaitForSeconds(2);
         isSpawned = false;
     }
